@@ -1,0 +1,196 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using System.Threading;
+
+namespace RN171
+{
+    public partial class SettingsForm : Form
+    {
+        // Network devices
+        private List<AccessPoint> list = new List<AccessPoint>();
+        /// <summary>
+        /// Lets a background thread hand an SSID to ListAddAP so the row is added on the UI thread.
+        /// </summary>
+        private delegate void AddAPDelegate(String val);
+        private Thread backWorker;
+
+        /// <summary>
+        /// Opened in the constructor and shared by the scan thread, the save button and
+        /// FormClosing.
+        /// </summary>
+        private Device dev;
+        bool showValue;
+
+        public bool show
+        {
+            get { return showValue; }
+            set { showValue = value; }
+        }
+
+        /// <summary>
+        /// Connects before starting the scan thread; if Connect throws, the message is shown and no
+        /// scan starts.
+        /// </summary>
+        public SettingsForm()
+        {
+            InitializeComponent();
+            try
+            {
+                dev = new Device();
+                dev.Connect();
+                this.show = true;
+                backWorker = new Thread(ConnectAndScan);
+                backWorker.Start();
+            }
+            catch(Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            } 
+        }
+
+        /// <summary>
+        /// Runs on backWorker. Order matters: Scan is only sent by Device while it is in command
+        /// mode, so CommandMode must succeed first. Join "0" is sent before the scan.
+        /// </summary>
+        public void ConnectAndScan()
+        {   
+                lblStatus.Text = "Cihaza bağlanıldı.";
+                dev.SendModule(ModuleCommand.CommandMode);
+                lblStatus.Text = "Komut Modu";
+                dev.SendModule(ModuleCommand.Join, "0");
+                lblStatus.Text = "Tarama Yaptırılıyor...";
+                dev.SendModule(ModuleCommand.Scan);
+                // ReceivedString holds the text read after the scan wait; FillTable returns at
+                // once if it is null.
+                FillTable(dev.ReceivedString);
+                lblStatus.Text = "";
+                backWorker.Abort();
+        }
+
+        /// <summary>
+        /// Needs a selected row; SelectedRows[0] throws when none is selected. An empty device name
+        /// skips SetDeviceName.
+        /// </summary>
+        private void btnBaglan_Click(object sender, EventArgs e)
+        {
+            if (txtCihazAdi.Text != "") dev.SendModule(ModuleCommand.SetDeviceName, txtCihazAdi.Text);
+            dev.SendModule(ModuleCommand.SetSSID,listDevices.SelectedRows[0].Cells[0].Value.ToString());
+            dev.SendModule(ModuleCommand.SetPassword, txtPass.Text);
+            dev.SendModule(ModuleCommand.Save);
+            dev.SendModule(ModuleCommand.DataMode);
+            // The controller command is written only after "exit" returns the module to data mode.
+            dev.SendController(ControllerCommand.AdhocMode);
+            dev.SendModule(ModuleCommand.CommandMode);
+            dev.SendModule(ModuleCommand.Reboot);
+
+            dev.Disconnect();
+
+            // Gives the module time to reboot before reconnecting.
+            Thread.Sleep(3000);
+            
+            bool b; 
+            // Retries until Connect succeeds, so this loop does not end while the module stays
+            // unreachable.
+            do
+            {
+                try { dev.Connect(); }
+                catch { }
+            }
+            while (!dev.Connected);
+            dev.SendController(ControllerCommand.NormalMode);
+            b = dev.SendModule(ModuleCommand.CommandMode);
+            bool a = dev.SendModule(ModuleCommand.Join,"1");
+            dev.SendModule(ModuleCommand.Save);
+            dev.SendModule(ModuleCommand.Reboot);
+            this.Close();
+        }
+
+        /// <summary>
+        /// Keeps only lines that start with a space followed by a digit. Fields are split on spaces
+        /// and tabs with empties dropped. For example, " 01 home 6 -45 WPA2 aa:bb" gives SSID
+        /// "home", Channel 6, RSSI -45, Security "WPA2". An SSID containing spaces shifts every
+        /// field after it.
+        /// </summary>
+        private void FillTable(string result)
+        {
+            if (result == null) return;
+            string[] lines = result.Split('\n');
+            foreach (string str in lines)
+            {
+                if (str.Length > 1)
+                {
+                    if (str[0] == ' ' && char.IsNumber(str[1]))
+                    {
+                        string[] parts = str.Split(new char[2]{' ','\t'});
+                        parts = ClearWhiteSpaces(parts);
+                        AccessPoint ap = new AccessPoint();
+                        ap.SSID = parts[1];
+                        ap.Channel = int.Parse(parts[2]);
+                        ap.RSSI = int.Parse(parts[3]);
+                        ap.Security = parts[4];
+                        ap.MACAddress = parts[5];
+                        list.Add(ap);
+                    }
+                }
+            }
+
+            for (int i = 0; i < list.Count; ++i)
+            {
+                ListAddAP(list[i].SSID);
+            }
+        }
+        /// <summary>
+        /// Returns the non-empty entries in their original order.
+        /// </summary>
+        private string[] ClearWhiteSpaces(string[] splitted)
+        {
+            List<string> val = new List<string>();
+            for (int i = 0; i < splitted.Length; ++i)
+            {
+                if (splitted[i] != "") val.Add(splitted[i]);
+            }
+            return val.ToArray();
+        }
+
+        private void listDevices_CellClick(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.RowIndex < 0) return;
+
+            string a = listDevices.SelectedRows[0].Cells[0].Value.ToString();
+            // Row index and list index match only because rows are added in list order.
+            if(list[e.RowIndex].Security == "Open") txtPass.Enabled = false;
+            else txtPass.Enabled = true;
+
+        }
+        public void ListAddAP(String val)
+        {
+            // Adds the row directly on the UI thread and marshals the call otherwise.
+            if (listDevices.InvokeRequired) listDevices.BeginInvoke(new AddAPDelegate(ListAddAP), new object[] { val });
+            else listDevices.Rows.Add(val);
+        }
+
+        /// <summary>
+        /// Clears both the list and the grid so row indexes keep matching list entries.
+        /// </summary>
+        private void btnYenile_Click(object sender, EventArgs e)
+        {
+            list.Clear();
+            listDevices.Rows.Clear();
+
+            backWorker = new Thread(ConnectAndScan);
+            backWorker.Start();
+        }
+
+        /// <summary>
+        /// Closes the link on every close path, including after a save.
+        /// </summary>
+        private void SettingsForm_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            dev.Disconnect();
+        }
+
+        
+    }
+}
