@@ -40,10 +40,10 @@ namespace RN171
         {
             try
             {
-                // The board is reached at a fixed link-local address on TCP port 2000. If the
+                // The board is reached at the DeviceIP setting's address on TCP port 2000. If the
                 // connection fails, client becomes null, but stream stays unset and the timer
                 // never starts.
-                client = new TcpClient("169.254.1.1", 2000);
+                client = new TcpClient(Properties.Settings.Default.DeviceIP, 2000);
                 client.ReceiveBufferSize = receiveBuffer.Length;
                 stream = client.GetStream();
 

@@ -20,9 +20,9 @@ namespace RN171
 
         public Device()
         {
-            // Default address of the module on the ad-hoc link. The port is fixed at 2000 in
-            // Connect.
-            IP = "169.254.1.1";
+            // Address of the module from the DeviceIP setting (169.254.1.1 on the ad-hoc link).
+            // The port is fixed at 2000 in Connect.
+            IP = Properties.Settings.Default.DeviceIP;
         }
 
         public Device(string ip)

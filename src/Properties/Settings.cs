@@ -14,5 +14,14 @@ namespace RN171.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("169.254.1.1")]
+        public string DeviceIP {
+            get {
+                return ((string)(this["DeviceIP"]));
+            }
+        }
     }
 }
