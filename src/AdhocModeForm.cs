@@ -112,7 +112,7 @@ namespace RN171
             {
                 // The byte count returned is ignored, so a short read leaves bytes from the
                 // previous reply in the rest of the buffer and these are decoded too.
-                stream.Read(receiveBuffer, 0, client.ReceiveBufferSize);
+                stream.Read(receiveBuffer, 0, receiveBuffer.Length);
 
                 // Each reply is read as fixed positions: bytes 0-5 hold three big-endian 16-bit
                 // sensor values, and bytes 6-9 hold the LED and relay states, where ASCII '1'
