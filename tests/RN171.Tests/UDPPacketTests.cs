@@ -1,9 +1,6 @@
 using System.Text;
 using Xunit;
 
-// The boards' fixed ports (TCP 2000, UDP 55555) allow one test at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace RN171.Tests
 {
     public class UDPPacketTests
