@@ -173,9 +173,8 @@ namespace RN171.Tests
             AdhocModeForm form = new AdhocModeForm();
             form.Show();
 
-            Until(() => Find<Label>(form, "lblTemp").Text == "23");
-            Assert.Equal("45", Find<Label>(form, "lblHum").Text);
-            Assert.Equal("300", Find<Label>(form, "lblLight").Text);
+            Until(() => Find<Label>(form, "lblTemp").Text == "23" && Find<Label>(form, "lblHum").Text == "45"
+                && Find<Label>(form, "lblLight").Text == "300");
             Button led = Find<Button>(form, "btnLED");
             Assert.Equal("Kapalı", led.Text);
             Assert.Equal(Color.Red, led.ForeColor);
