@@ -110,7 +110,9 @@ namespace RN171.Tests
             Find<Button>(main, "btnLan").PerformClick();
 
             Assert.Single(Application.OpenForms.OfType<AdhocModeForm>());
-            Assert.Single(Application.OpenForms.OfType<LANModeForm>());
+            // the LAN window is closed only once it has added the board's row
+            DataGridView lan = Find<DataGridView>(Application.OpenForms.OfType<LANModeForm>().Single(), "listLANSensors");
+            Until(() => lan.Rows.Count == 1 && lan.Rows[0].Cells[7].Value != null);
         }
 
         [Fact]
@@ -173,10 +175,9 @@ namespace RN171.Tests
             AdhocModeForm form = new AdhocModeForm();
             form.Show();
 
-            Until(() => Find<Label>(form, "lblTemp").Text == "23" && Find<Label>(form, "lblHum").Text == "45"
-                && Find<Label>(form, "lblLight").Text == "300");
             Button led = Find<Button>(form, "btnLED");
-            Assert.Equal("Kapalı", led.Text);
+            Until(() => Find<Label>(form, "lblTemp").Text == "23" && Find<Label>(form, "lblHum").Text == "45"
+                && Find<Label>(form, "lblLight").Text == "300" && led.Text == "Kapalı");
             Assert.Equal(Color.Red, led.ForeColor);
 
             led.PerformClick();
