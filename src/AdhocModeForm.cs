@@ -41,8 +41,8 @@ namespace RN171
             try
             {
                 // The board is reached at the DeviceIP setting's address on TCP port 2000. If the
-                // connection fails, client becomes null, but stream stays unset and the timer
-                // never starts.
+                // connection fails, client becomes null, stream stays unset, the timer never
+                // starts and the buttons are disabled.
                 client = new TcpClient(Properties.Settings.Default.DeviceIP, 2000);
                 client.ReceiveBufferSize = receiveBuffer.Length;
                 stream = client.GetStream();
@@ -58,6 +58,7 @@ namespace RN171
             {
                 MessageBox.Show(ex.Message);
                 client = null;
+                gbMonitor.Enabled = false;
             }
         }
 
@@ -99,20 +100,27 @@ namespace RN171
         private void RefreshValues()
         {
             sendBuffer = StrToByteArray("*GET*0\r\n");
-            stream.Write(sendBuffer, 0, sendBuffer.Length);
+            // A poll can reach a link that the board has just closed, before ListenThread stops
+            // the timer; that write fails and is dropped.
+            try { stream.Write(sendBuffer, 0, sendBuffer.Length); }
+            catch (IOException) { }
         }
 
         /// <summary>
         /// Runs on a background thread, so every label update has to go through
-        /// SetControlPropertyThreadSafe.
+        /// SetControlPropertyThreadSafe. When the board closes or resets the link, polling stops
+        /// and the buttons are disabled.
         /// </summary>
         private void ListenThread()
         {
             while (true)
             {
-                // The byte count returned is ignored, so a short read leaves bytes from the
-                // previous reply in the rest of the buffer and these are decoded too.
-                stream.Read(receiveBuffer, 0, receiveBuffer.Length);
+                // A reply is 10 bytes and may arrive in pieces; a read of 0 bytes means the board
+                // closed the link, and an IOException that it reset it.
+                int len = 0, n = 1;
+                try { while (len < 10 && n > 0) len += n = stream.Read(receiveBuffer, len, 10 - len); }
+                catch (IOException) { n = 0; }
+                if (n == 0) break;
 
                 // Each reply is read as fixed positions: bytes 0-5 hold three big-endian 16-bit
                 // sensor values, and bytes 6-9 hold the LED and relay states, where ASCII '1'
@@ -133,6 +141,7 @@ namespace RN171
                 if (receiveBuffer[9] == 0x31) LedRelayStatus(Device.Relay3, Status.On);
                 else LedRelayStatus(Device.Relay3, Status.Off);
             }
+            Invoke(new MethodInvoker(delegate { tmr.Stop(); gbMonitor.Enabled = false; }));
         }
 
         private void LedRelayStatus(Device device, Status status)

@@ -56,6 +56,8 @@ namespace RN171
             if (client != null) client.Close();
             client = null;
             Connected = false;
+            // A new link starts in data mode.
+            cmdMode = false;
         }
 
         /// <summary>

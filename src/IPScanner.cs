@@ -151,12 +151,16 @@ namespace RN171
                             // Pings run one after another, each waiting up to 1 ms, so a /24 means
                             // 254 sequential calls on the calling thread.
                             PingReply pingReply = ping.Send(IPAddress.Parse(b1 + "." + b2 + "." + b3 + "." + b4), 1);
+                            ping.Dispose();
 
                             if (pingReply.Status == IPStatus.Success)
                             {
                                 // Only replying hosts get a reverse lookup; the result is stored
                                 // as "hostname - address" in items, and listDevices stays empty.
-                                IPHostEntry enTry = Dns.GetHostEntry(pingReply.Address);
+                                // A host without a reverse entry is listed under its address.
+                                IPHostEntry enTry;
+                                try { enTry = Dns.GetHostEntry(pingReply.Address); }
+                                catch (SocketException) { enTry = new IPHostEntry { HostName = pingReply.Address.ToString() }; }
 
                                  items.Add(string.Format("{0} - {1}",enTry.HostName,pingReply.Address.ToString()));
                                 
@@ -195,11 +199,11 @@ namespace RN171
             int length = list.Length;
 
 
-            // The result code is not checked; if the lookup fails, the six bytes stay zero and are
-            // formatted like any other MAC.
+            // A failed lookup throws with SendARP's error code.
             int result = SendArp(dest, src,
                       list, ref   length);
             //Lets send a ARP request to get the MAC Address
+            if (result != 0) throw new System.ComponentModel.Win32Exception(result);
 
             string macAddre = new PhysicalAddress(list).ToString();
             //Retrieve the unformatted MAC Address from PhysicalAddress object

@@ -25,8 +25,9 @@ namespace RN171
 
         public void Function()
         {
-            // Any exception ends the listener thread silently, including the one Receive raises
-            // once FormClosing closes udpReceiver.
+            // An exception from Receive, such as the one it raises once FormClosing closes
+            // udpReceiver, ends the listener thread silently; one from a packet's processing
+            // skips that packet.
             try
             {
                 udpReceiver = new UdpClient(55555);
@@ -44,7 +45,8 @@ namespace RN171
                     // packets are ignored.
                     if (udpPack.DeviceID == null)
                         continue;
-                    ProcessData(udpPack, remote_IPEndPoint);
+                    try { ProcessData(udpPack, remote_IPEndPoint); }
+                    catch (Exception) { }
                 }
             }
             catch { }
@@ -83,8 +85,8 @@ namespace RN171
             if (udpReceiver != null)
             {
                 udpReceiver.Close();
-                udpSender.Close();
             }
+            udpSender.Close();
             foreach (var sensor in sensors)
             {
                 sensors[sensor.Key].Disconnect();
@@ -107,9 +109,9 @@ namespace RN171
 
         private void listLANSensors_CellClick(object sender, DataGridViewCellEventArgs e)
         {
-            // Only columns 4 to 7 (LED, Röle1 to Röle3) toggle anything; clicks on the name and
-            // reading columns do nothing.
-            if (e.ColumnIndex <= 3 || e.ColumnIndex >= 8)
+            // Only cells of columns 4 to 7 (LED, Röle1 to Röle3) toggle anything; clicks on the
+            // name and reading columns, and on the column headers, do nothing.
+            if (e.RowIndex < 0 || e.ColumnIndex <= 3 || e.ColumnIndex >= 8)
                 return;
             Peripheral state = Peripheral.LED;
             switch (e.ColumnIndex)

@@ -149,8 +149,8 @@ namespace RN171
         /// </summary>
         public void Disconnect()
         {
-            // Connect must have run first, since client is created there.
-            client.Close();
+            // client is null when Connect failed, and then there is nothing to close.
+            if (client != null) client.Close();
         }
 
         /// <summary>
@@ -326,7 +326,7 @@ namespace RN171
         /// </summary>
         private void ChangeValues()
         {
-            int len = client.ReadBytes(buffer);
+            // The caller has already read the reply into buffer.
             // Status reply layout: bytes 0-1 are temperature, 2-3 humidity and 4-5 light, each a
             // big-endian 16-bit value. Bytes 6-9 are the LED and relays 1-3, and each counts as on
             // only for the ASCII character '1'. The buffer is not cleared between reads, so bytes

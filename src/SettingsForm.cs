@@ -56,25 +56,26 @@ namespace RN171
         /// </summary>
         public void ConnectAndScan()
         {   
-                lblStatus.Text = "Cihaza bağlanıldı.";
+                SetStatus("Cihaza bağlanıldı.");
                 dev.SendModule(ModuleCommand.CommandMode);
-                lblStatus.Text = "Komut Modu";
+                SetStatus("Komut Modu");
                 dev.SendModule(ModuleCommand.Join, "0");
-                lblStatus.Text = "Tarama Yaptırılıyor...";
+                SetStatus("Tarama Yaptırılıyor...");
                 dev.SendModule(ModuleCommand.Scan);
                 // ReceivedString holds the text read after the scan wait; FillTable returns at
                 // once if it is null.
                 FillTable(dev.ReceivedString);
-                lblStatus.Text = "";
+                SetStatus("");
                 backWorker.Abort();
         }
 
         /// <summary>
-        /// Needs a selected row; SelectedRows[0] throws when none is selected. An empty device name
-        /// skips SetDeviceName.
+        /// Needs a selected row; without one nothing is sent. An empty device name skips
+        /// SetDeviceName.
         /// </summary>
         private void btnBaglan_Click(object sender, EventArgs e)
         {
+            if (listDevices.SelectedRows.Count == 0) return;
             if (txtCihazAdi.Text != "") dev.SendModule(ModuleCommand.SetDeviceName, txtCihazAdi.Text);
             dev.SendModule(ModuleCommand.SetSSID,listDevices.SelectedRows[0].Cells[0].Value.ToString());
             dev.SendModule(ModuleCommand.SetPassword, txtPass.Text);
@@ -91,12 +92,13 @@ namespace RN171
             Thread.Sleep(3000);
             
             bool b; 
-            // Retries until Connect succeeds, so this loop does not end while the module stays
-            // unreachable.
+            // Retries until Connect succeeds; if the module stays unreachable for 30 s, Connect's
+            // message is shown and the form stays open.
+            DateTime end = DateTime.Now.AddSeconds(30);
             do
             {
                 try { dev.Connect(); }
-                catch { }
+                catch (Exception ex) { if (DateTime.Now > end) { MessageBox.Show(ex.Message); return; } }
             }
             while (!dev.Connected);
             dev.SendController(ControllerCommand.NormalMode);
@@ -110,8 +112,8 @@ namespace RN171
         /// <summary>
         /// Keeps only lines that start with a space followed by a digit. Fields are split on spaces
         /// and tabs with empties dropped. For example, " 01 home 6 -45 WPA2 aa:bb" gives SSID
-        /// "home", Channel 6, RSSI -45, Security "WPA2". An SSID containing spaces shifts every
-        /// field after it.
+        /// "home", Channel 6, RSSI -45, Security "WPA2". The last four fields are counted from the
+        /// end, so an SSID containing spaces is kept whole.
         /// </summary>
         private void FillTable(string result)
         {
@@ -126,11 +128,11 @@ namespace RN171
                         string[] parts = str.Split(new char[2]{' ','\t'});
                         parts = ClearWhiteSpaces(parts);
                         AccessPoint ap = new AccessPoint();
-                        ap.SSID = parts[1];
-                        ap.Channel = int.Parse(parts[2]);
-                        ap.RSSI = int.Parse(parts[3]);
-                        ap.Security = parts[4];
-                        ap.MACAddress = parts[5];
+                        ap.SSID = string.Join(" ", parts, 1, parts.Length - 5);
+                        ap.Channel = int.Parse(parts[parts.Length - 4]);
+                        ap.RSSI = int.Parse(parts[parts.Length - 3]);
+                        ap.Security = parts[parts.Length - 2];
+                        ap.MACAddress = parts[parts.Length - 1];
                         list.Add(ap);
                     }
                 }
@@ -172,10 +174,21 @@ namespace RN171
         }
 
         /// <summary>
-        /// Clears both the list and the grid so row indexes keep matching list entries.
+        /// Sets the status text the same way ListAddAP adds rows.
+        /// </summary>
+        public void SetStatus(String val)
+        {
+            if (statusStrip1.InvokeRequired) statusStrip1.BeginInvoke(new AddAPDelegate(SetStatus), new object[] { val });
+            else lblStatus.Text = val;
+        }
+
+        /// <summary>
+        /// Clears both the list and the grid so row indexes keep matching list entries. Does
+        /// nothing while a scan is still running.
         /// </summary>
         private void btnYenile_Click(object sender, EventArgs e)
         {
+            if (backWorker.IsAlive) return;
             list.Clear();
             listDevices.Rows.Clear();
 
@@ -184,10 +197,12 @@ namespace RN171
         }
 
         /// <summary>
-        /// Closes the link on every close path, including after a save.
+        /// Closes the link on every close path, including after a save; a scan still running is
+        /// stopped first.
         /// </summary>
         private void SettingsForm_FormClosing(object sender, FormClosingEventArgs e)
         {
+            if (backWorker != null) backWorker.Abort();
             dev.Disconnect();
         }
 

@@ -39,10 +39,11 @@ namespace RN171
             string str = null;
             try
             {
-                // Reading ends when the receive timeout throws.
+                // Reading ends when the receive timeout throws, or when the other side closes.
                 while (true)
                 {
                     int size = stream.Read(buf, 0, client.ReceiveBufferSize);
+                    if (size == 0) break;
                     str += ByteArrayToStr(buf,size);
                 }
             }
@@ -53,7 +54,7 @@ namespace RN171
 
         /// <summary>
         /// The caller's buffer must hold everything received; overflow ends reading through the
-        /// catch.
+        /// catch. Reading also ends when the other side closes.
         /// </summary>
         public int ReadBytes(byte[] buffer)
         {
@@ -63,6 +64,7 @@ namespace RN171
                 while (true)
                 {
                     int size = stream.Read(buf, 0, client.ReceiveBufferSize);
+                    if (size == 0) break;
                     Array.Copy(buf, 0, buffer, s, size);
                     s += size;
                 }

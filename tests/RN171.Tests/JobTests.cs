@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Net;
@@ -21,6 +22,7 @@ namespace RN171.Tests
     public class JobTests : IDisposable
     {
         private readonly List<Board> boards = new List<Board>();
+        private readonly List<TcpListener> fakes = new List<TcpListener>();
 
         public JobTests()
         {
@@ -32,12 +34,15 @@ namespace RN171.Tests
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList()) form.Close();
             Application.DoEvents();
             foreach (Board board in boards) board.Stop();
+            foreach (TcpListener fake in fakes) fake.Stop();
+            Control.CheckForIllegalCrossThreadCalls = false;
         }
 
         private Board Kitchen()
         {
             return Start("--ip", "127.0.0.1", "--id", "kitchen", "--temp", "23", "--hum", "45", "--light", "300",
-                "--net", "home,6,-45,WPA2,aa:bb:cc:dd:ee:01", "--net", "cafe,11,-70,Open,aa:bb:cc:dd:ee:02");
+                "--net", "home,6,-45,WPA2,aa:bb:cc:dd:ee:01", "--net", "cafe,11,-70,Open,aa:bb:cc:dd:ee:02",
+                "--net", "misafir agi,1,-80,WPA2,aa:bb:cc:dd:ee:03");
         }
 
         private Board Garage()
@@ -51,6 +56,51 @@ namespace RN171.Tests
             board.Start();
             boards.Add(board);
             return board;
+        }
+
+        /// <summary>
+        /// A board on 127.0.0.4:2000 written for one case: serve gets each link it accepts.
+        /// </summary>
+        private void Fake(Action<TcpClient> serve)
+        {
+            TcpListener listener = new TcpListener(IPAddress.Parse("127.0.0.4"), 2000);
+            listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
+            listener.Start();
+            fakes.Add(listener);
+            new Thread(() =>
+            {
+                try { while (true) serve(listener.AcceptTcpClient()); }
+                catch (Exception) { }
+            }) { IsBackground = true }.Start();
+        }
+
+        private static string Read(TcpClient link, int count)
+        {
+            byte[] data = new byte[count];
+            for (int n = 0; n < count; ) n += link.GetStream().Read(data, n, count - n);
+            return Encoding.ASCII.GetString(data);
+        }
+
+        /// <summary>
+        /// Runs action, closing each message box it shows; returns how many there were.
+        /// </summary>
+        private static int Answered(Action action)
+        {
+            int boxes = 0;
+            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                timer.Tick += delegate
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                    {
+                        boxes++;
+                        box.Close();
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return boxes;
         }
 
         private static void Until(Func<bool> done, int seconds = 30)
@@ -121,11 +171,13 @@ namespace RN171.Tests
             Board board = Kitchen();
             FormMonitor main = new FormMonitor();
             main.Show();
+            // the scan thread's status text reaches the window through its UI thread
+            Control.CheckForIllegalCrossThreadCalls = true;
             Find<Button>(main, "btnAyarla").PerformClick();
             SettingsForm form = Application.OpenForms.OfType<SettingsForm>().Single();
 
             DataGridView grid = Scanned(form, board, 1);
-            Assert.Equal(new[] { "home", "cafe" }, Column(grid, 0));
+            Assert.Equal(new[] { "home", "cafe", "misafir agi" }, Column(grid, 0));
             Assert.Equal(new[] { "$$$", "set wlan join 0", "scan" }, board.Received);
 
             TextBox pass = Find<TextBox>(form, "txtPass");
@@ -134,8 +186,10 @@ namespace RN171.Tests
             ClickCell(grid, 0, 1);
             Assert.False(pass.Enabled);
 
+            // a second Yenile while the scan runs starts no other scan
             Find<Button>(form, "btnYenile").PerformClick();
-            Assert.Equal(new[] { "home", "cafe" }, Column(Scanned(form, board, 2), 0));
+            Find<Button>(form, "btnYenile").PerformClick();
+            Assert.Equal(new[] { "home", "cafe", "misafir agi" }, Column(Scanned(form, board, 2), 0));
         }
 
         [Fact]
@@ -169,6 +223,33 @@ namespace RN171.Tests
         }
 
         [Fact]
+        public void SettingsSaveNeedsANetworkAndGivesUpOnABoardThatDoesNotComeBack()
+        {
+            Properties.Settings.Default["DeviceIP"] = "127.0.0.2";
+            Board garage = Garage();
+            SettingsForm form = new SettingsForm();
+            form.Show();
+            Scanned(form, garage, 1);
+            Find<Button>(form, "btnKaydet").PerformClick();
+            Assert.Equal(new[] { "$$$", "set wlan join 0", "scan" }, garage.Received);
+            form.Close();
+
+            // the board reboots and stays off: after 30 s the message, and the window stays
+            Properties.Settings.Default["DeviceIP"] = "127.0.0.1";
+            Board kitchen = Kitchen();
+            form = new SettingsForm();
+            form.Show();
+            ClickCell(Scanned(form, kitchen, 1), 0, 1);
+            new Thread(() =>
+            {
+                while (Count(kitchen, "reboot") == 0) Thread.Sleep(20);
+                kitchen.Stop();
+            }) { IsBackground = true }.Start();
+            Assert.Equal(1, Answered(() => Find<Button>(form, "btnKaydet").PerformClick()));
+            Assert.False(form.IsDisposed);
+        }
+
+        [Fact]
         public void AdhocMonitorShowsTheBoardAndItsButtonsSwitchIt()
         {
             Board board = Kitchen();
@@ -189,6 +270,43 @@ namespace RN171.Tests
         }
 
         [Fact]
+        public void AdhocMonitorJoinsSplitRepliesAndStopsWithoutABoard()
+        {
+            // no board: the message, and the buttons send nothing
+            Properties.Settings.Default["DeviceIP"] = "127.0.0.4";
+            AdhocModeForm form = null;
+            Assert.Equal(1, Answered(() => form = new AdhocModeForm()));
+            form.Show();
+            Find<Button>(form, "btnLED").PerformClick();
+            Find<Button>(form, "btnRefresh").PerformClick();
+            form.Close();
+
+            // each reply comes in two pieces, and then the board closes the link
+            bool answered = false;
+            ManualResetEvent release = new ManualResetEvent(false);
+            Fake(link =>
+            {
+                byte[] reply = { 0, 23, 0, 45, 1, 44, (byte)'1', (byte)'0', (byte)'1', (byte)'0' };
+                for (int i = 0; i < 3; i++)
+                {
+                    Read(link, 8);
+                    link.GetStream().Write(reply, 0, 6);
+                    Thread.Sleep(100);
+                    link.GetStream().Write(reply, 6, 4);
+                }
+                answered = true;
+                release.WaitOne();
+                link.Client.Shutdown(SocketShutdown.Send);
+            });
+            form = new AdhocModeForm();
+            form.Show();
+            Until(() => answered && Find<Label>(form, "lblTemp").Text == "23" && Find<Label>(form, "lblLight").Text == "300"
+                && Find<Button>(form, "btnLED").Text == "Açık" && Find<Button>(form, "btnRole2").Text == "Açık");
+            release.Set();
+            Until(() => !Find<GroupBox>(form, "gbMonitor").Enabled);
+        }
+
+        [Fact]
         public void LanMonitorListsEachBoardAndTogglesTheClickedOne()
         {
             LANModeForm form = new LANModeForm();
@@ -203,6 +321,10 @@ namespace RN171.Tests
                 grid.Rows[row].Cells.Cast<DataGridViewCell>().Select(c => (string)c.Value));
             Assert.Equal("300", grid.Rows[1 - row].Cells[3].Value);
 
+            // a click on a column header: the .NET grid raises CellClick with row -1, Mono's grid
+            // does not, so the handler is called here as .NET would call it
+            typeof(LANModeForm).GetMethod("listLANSensors_CellClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(form, new object[] { grid, new DataGridViewCellEventArgs(5, -1) });
             ClickCell(grid, 5, row);
 
             Assert.Equal(new[] { false, true, false, false }, garage.States);
@@ -226,6 +348,36 @@ namespace RN171.Tests
         }
 
         [Fact]
+        public void LanMonitorReadsEachReplyOnceAndGoesOnWhenABoardCloses()
+        {
+            DateTime asked = DateTime.MaxValue;
+            Fake(link =>
+            {
+                Read(link, 8);
+                asked = DateTime.Now;
+                link.GetStream().Write(new byte[] { 0, 21, 0, 50, 0, 99, 0, 0, 0, 0 }, 0, 10);
+                Read(link, 8);
+                link.GetStream().Write(new byte[] { 0, 22, 0, 50, 0, 99, 0, 0, 0, 0 }, 0, 10);
+                link.Close();
+            });
+            LANModeForm form = new LANModeForm();
+            form.Show();
+            DataGridView grid = Find<DataGridView>(form, "listLANSensors");
+            byte[] packet = new byte[110];
+            Encoding.ASCII.GetBytes("fake").CopyTo(packet, 60);
+            using (UdpClient udp = new UdpClient(new IPEndPoint(IPAddress.Parse("127.0.0.4"), 0)))
+            {
+                udp.Send(packet, packet.Length, "127.0.0.1", 55555);
+                // the reply is read once: the cells follow one receive timeout after the poll
+                Until(() => grid.Rows.Count == 1 && (string)grid.Rows[0].Cells[1].Value == "21");
+                Assert.InRange((DateTime.Now - asked).TotalSeconds, 0, 2);
+
+                udp.Send(packet, packet.Length, "127.0.0.1", 55555);
+                Until(() => (string)grid.Rows[0].Cells[1].Value == "22");
+            }
+        }
+
+        [Fact]
         public void IPScannerListsInterfacesScansASubnetAndResolvesMacs()
         {
             IPScanner scanner = new IPScanner();
@@ -245,7 +397,7 @@ namespace RN171.Tests
                 .Select(l => l.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)).FirstOrDefault(f => f[2] == "0x2");
             if (entry != null)
                 Assert.Equal(entry[3].ToUpper(), IPScanner.GetMacFromIP(IPAddress.Parse(entry[0]), scanner.MyAddress));
-            Assert.Equal("00:00:00:00:00:00", IPScanner.GetMacFromIP(IPAddress.Parse("127.0.0.9"), scanner.MyAddress));
+            Assert.Throws<Win32Exception>(() => IPScanner.GetMacFromIP(IPAddress.Parse("127.0.0.9"), scanner.MyAddress));
             Assert.Throws<ArgumentException>(() => IPScanner.GetMacFromIP(IPAddress.IPv6Loopback, scanner.MyAddress));
         }
 
@@ -261,6 +413,21 @@ namespace RN171.Tests
             Assert.False(dev.SendModule(ModuleCommand.CommandMode));
             Assert.Equal(new[] { "$$$" }, board.Received);
             dev.Disconnect();
+            // a new link starts in data mode
+            dev.Connect();
+            Assert.True(dev.SendModule(ModuleCommand.CommandMode));
+            dev.Disconnect();
+
+            // a board that answers and closes the link ends the read
+            Fake(link =>
+            {
+                Read(link, 3);
+                link.GetStream().Write(Encoding.ASCII.GetBytes("CMD\r\n"), 0, 5);
+                link.Close();
+            });
+            dev = new Device("127.0.0.4");
+            dev.Connect();
+            Assert.True(dev.SendModule(ModuleCommand.CommandMode));
 
             Exception ex = Assert.Throws<Exception>(() => new Device("127.0.0.3").Connect());
             Assert.StartsWith("Cihaz bulunamadı.", ex.Message);
