@@ -365,6 +365,8 @@ namespace RN171.Tests
             DataGridView grid = Find<DataGridView>(form, "listLANSensors");
             byte[] packet = new byte[110];
             Encoding.ASCII.GetBytes("fake").CopyTo(packet, 60);
+            // the window's listener thread binds UDP port 55555 after the window is built
+            Until(() => IPGlobalProperties.GetIPGlobalProperties().GetActiveUdpListeners().Any(e => e.Port == 55555));
             using (UdpClient udp = new UdpClient(new IPEndPoint(IPAddress.Parse("127.0.0.4"), 0)))
             {
                 udp.Send(packet, packet.Length, "127.0.0.1", 55555);
