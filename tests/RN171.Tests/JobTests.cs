@@ -74,11 +74,10 @@ namespace RN171.Tests
             }) { IsBackground = true }.Start();
         }
 
-        private static string Read(TcpClient link, int count)
+        private static void Read(TcpClient link, int count)
         {
             byte[] data = new byte[count];
             for (int n = 0; n < count; ) n += link.GetStream().Read(data, n, count - n);
-            return Encoding.ASCII.GetString(data);
         }
 
         /// <summary>
