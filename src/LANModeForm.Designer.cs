@@ -18,7 +18,7 @@ namespace RN171
         private System.Windows.Forms.DataGridViewTextBoxColumn clmLight;
         private System.Windows.Forms.DataGridViewTextBoxColumn clmLED;
         private System.Windows.Forms.DataGridViewTextBoxColumn clmRelay1;
-        private System.Windows.Forms.DataGridViewTextBoxColumn btnRelay2;
+        private System.Windows.Forms.DataGridViewTextBoxColumn clmRelay2;
         private System.Windows.Forms.DataGridViewTextBoxColumn clmRelay3;
 
         /// <summary>
@@ -56,7 +56,7 @@ namespace RN171
             this.clmLight = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.clmLED = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.clmRelay1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.btnRelay2 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.clmRelay2 = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.clmRelay3 = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.gbSensorList.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.listLANSensors)).BeginInit();
@@ -94,7 +94,7 @@ namespace RN171
             this.clmLight,
             this.clmLED,
             this.clmRelay1,
-            this.btnRelay2,
+            this.clmRelay2,
             this.clmRelay3});
             this.listLANSensors.Location = new System.Drawing.Point(15, 19);
             this.listLANSensors.Name = "listLANSensors";
@@ -166,15 +166,15 @@ namespace RN171
             this.clmRelay1.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             this.clmRelay1.Width = 55;
             // 
-            // btnRelay2
+            // clmRelay2
             // 
-            this.btnRelay2.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.None;
-            this.btnRelay2.HeaderText = "Röle2";
-            this.btnRelay2.Name = "btnRelay2";
-            this.btnRelay2.ReadOnly = true;
-            this.btnRelay2.Resizable = System.Windows.Forms.DataGridViewTriState.False;
-            this.btnRelay2.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
-            this.btnRelay2.Width = 55;
+            this.clmRelay2.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.None;
+            this.clmRelay2.HeaderText = "Röle2";
+            this.clmRelay2.Name = "clmRelay2";
+            this.clmRelay2.ReadOnly = true;
+            this.clmRelay2.Resizable = System.Windows.Forms.DataGridViewTriState.False;
+            this.clmRelay2.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
+            this.clmRelay2.Width = 55;
             // 
             // clmRelay3
             // 
@@ -293,9 +293,9 @@ namespace RN171
             ApMACaddress = dmac.ToString();
             Channel = data[6];
             RSSI = data[7];
-            LocalTCPport = (((int)data[8]) << 8) | ((int)data[9]);
-            RTC = ((int)data[10] << 24) | ((int)data[11] << 16) | ((int)data[12] << 8) | (int)data[13];
-            BatteryVoltage = (((int)data[14]) << 8) | ((int)data[15]);
+            LocalTCPport = (data[8] << 8) | data[9];
+            RTC = (data[10] << 24) | (data[11] << 16) | (data[12] << 8) | data[13];
+            BatteryVoltage = (data[14] << 8) | data[15];
             TimeOfDay = System.Text.Encoding.ASCII.GetString(data, 18, 13);
             FirmwareInfo = System.Text.Encoding.ASCII.GetString(data, 32, 26);
             String Name = System.Text.Encoding.ASCII.GetString(data, 60, 32);
@@ -307,7 +307,7 @@ namespace RN171
                     break;
                 }
             }
-            BootTime = (((int)data[92]) << 8) | ((int)data[93]);
+            BootTime = (data[92] << 8) | data[93];
         }
     }
 }
