@@ -56,7 +56,7 @@ namespace RN171
             this.btnAyarla.TabIndex = 0;
             this.btnAyarla.Text = "Ayarla";
             this.btnAyarla.UseVisualStyleBackColor = true;
-            this.btnAyarla.Click += new System.EventHandler(this.btnEkle_Click);
+            this.btnAyarla.Click += new System.EventHandler(this.btnAyarla_Click);
             // 
             // btnAdhoc
             // 

@@ -26,7 +26,7 @@ namespace RN171
             InitializeComponent();         
         }
 
-        private void btnEkle_Click(object sender, EventArgs e)
+        private void btnAyarla_Click(object sender, EventArgs e)
         {
             SettingsForm form = new SettingsForm();
             // The new settings window is displayed only when its show flag is true; otherwise it

@@ -102,7 +102,7 @@ namespace RN171
             this.btnKaydet.TabIndex = 2;
             this.btnKaydet.Text = "Kaydet";
             this.btnKaydet.UseVisualStyleBackColor = true;
-            this.btnKaydet.Click += new System.EventHandler(this.btnBaglan_Click);
+            this.btnKaydet.Click += new System.EventHandler(this.btnKaydet_Click);
             // 
             // label2
             // 

@@ -73,7 +73,7 @@ namespace RN171
         /// Needs a selected row; without one nothing is sent. An empty device name skips
         /// SetDeviceName.
         /// </summary>
-        private void btnBaglan_Click(object sender, EventArgs e)
+        private void btnKaydet_Click(object sender, EventArgs e)
         {
             if (listDevices.SelectedRows.Count == 0) return;
             if (txtCihazAdi.Text != "") dev.SendModule(ModuleCommand.SetDeviceName, txtCihazAdi.Text);
