@@ -91,7 +91,6 @@ namespace RN171
             // Gives the module time to reboot before reconnecting.
             Thread.Sleep(3000);
             
-            bool b; 
             // Retries until Connect succeeds; if the module stays unreachable for 30 s, Connect's
             // message is shown and the form stays open.
             DateTime end = DateTime.Now.AddSeconds(30);
@@ -102,8 +101,8 @@ namespace RN171
             }
             while (!dev.Connected);
             dev.SendController(ControllerCommand.NormalMode);
-            b = dev.SendModule(ModuleCommand.CommandMode);
-            bool a = dev.SendModule(ModuleCommand.Join,"1");
+            dev.SendModule(ModuleCommand.CommandMode);
+            dev.SendModule(ModuleCommand.Join,"1");
             dev.SendModule(ModuleCommand.Save);
             dev.SendModule(ModuleCommand.Reboot);
             this.Close();
@@ -160,7 +159,6 @@ namespace RN171
         {
             if (e.RowIndex < 0) return;
 
-            string a = listDevices.SelectedRows[0].Cells[0].Value.ToString();
             // Row index and list index match only because rows are added in list order.
             if(list[e.RowIndex].Security == "Open") txtPass.Enabled = false;
             else txtPass.Enabled = true;
