@@ -19,11 +19,11 @@ namespace RN171
         {
             InitializeComponent();
             udpSender = new UdpClient(2000);
-            threadListen = new Thread(new ThreadStart(Function));
+            threadListen = new Thread(new ThreadStart(ListenThread));
             threadListen.Start();
         }
 
-        public void Function()
+        public void ListenThread()
         {
             // An exception from Receive, such as the one it raises once FormClosing closes
             // udpReceiver, ends the listener thread silently; one from a packet's processing
@@ -93,12 +93,12 @@ namespace RN171
             }
             threadListen.Abort();
         }
-        private delegate void AddAPDelegate(String val);
+        private delegate void AddDeviceDelegate(String val);
         public void ListAddDevice(String val)
         {
             if (listLANSensors.InvokeRequired)
             {
-                listLANSensors.BeginInvoke(new AddAPDelegate(ListAddDevice), val);
+                listLANSensors.BeginInvoke(new AddDeviceDelegate(ListAddDevice), val);
             }
             else
             {
@@ -113,25 +113,25 @@ namespace RN171
             // name and reading columns, and on the column headers, do nothing.
             if (e.RowIndex < 0 || e.ColumnIndex <= 3 || e.ColumnIndex >= 8)
                 return;
-            Peripheral state = Peripheral.LED;
+            Peripheral peripheral = Peripheral.LED;
             switch (e.ColumnIndex)
             {
                 case 4:
-                    state = Peripheral.LED;
+                    peripheral = Peripheral.LED;
                     break;
                 case 5:
-                    state = Peripheral.Relay1;
+                    peripheral = Peripheral.Relay1;
                     break;
                 case 6:
-                    state = Peripheral.Relay2;
+                    peripheral = Peripheral.Relay2;
                     break;
                 case 7:
-                    state = Peripheral.Relay3;
+                    peripheral = Peripheral.Relay3;
                     break;
             }
             // Cells[0] holds the DeviceID, which is the same key ProcessData used to store the
             // sensor.
-            sensors[listLANSensors.Rows[e.RowIndex].Cells[0].Value.ToString()].Toggle(state);
+            sensors[listLANSensors.Rows[e.RowIndex].Cells[0].Value.ToString()].Toggle(peripheral);
         }
     }
 }
