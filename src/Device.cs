@@ -61,71 +61,71 @@ namespace RN171
         }
 
         /// <summary>
-        /// Returns true only when the reply contains responseText. A command is sent only when flag
-        /// is set: CommandMode needs cmdMode false, and every other command needs it true.
+        /// Returns true only when the reply contains responseText. A command is sent only when
+        /// canSend is set: CommandMode needs cmdMode false, and every other command needs it true.
         /// Otherwise nothing is written and false is returned.
         /// </summary>
         public bool SendModule(ModuleCommand cmd, params String[] val)
         {
             bool bResponse = false;
-            bool flag = false;
+            bool canSend = false;
             string sendText=null, responseText=null;
             switch (cmd)
             {
                 case ModuleCommand.CommandMode:
-                    flag = !cmdMode;
+                    canSend = !cmdMode;
                     sendText = "$$$";
                     responseText = "CMD\r\n";
                     break;
                 case ModuleCommand.DataMode:
-                    flag = cmdMode;
+                    canSend = cmdMode;
                     sendText = "exit\r";
                     responseText = "EXIT\r\n";
                     break;
                 case ModuleCommand.SetDeviceName:
-                    flag = cmdMode;
+                    canSend = cmdMode;
                     // The value is sent as-is inside the command line.
                     sendText = "set opt deviceid " + val[0] + '\r';
                     responseText = "AOK\r\n";
                     break;
                 case ModuleCommand.SetSSID:
-                    flag = cmdMode;
+                    canSend = cmdMode;
                     sendText = "set wlan ssid " + val[0] + '\r';
                     responseText = "AOK\r\n";
                     break;
                 case ModuleCommand.SetPassword:
-                    flag = cmdMode;
+                    canSend = cmdMode;
                     sendText = "set wlan phrase " + val[0] + '\r';
                     responseText = "AOK\r\n";
                     break;
                 case ModuleCommand.Save:
-                    flag = cmdMode;
+                    canSend = cmdMode;
                     sendText = "save\r";
                     responseText = "Storing in config\r\n";
                     break;
                 case ModuleCommand.Reboot:
-                    flag = cmdMode;
+                    canSend = cmdMode;
                     sendText = "reboot\r";
                     // cmdMode is cleared before sending, because the module leaves command mode on
                     // reboot and no reply is read.
                     cmdMode = false;
                     break;
                 case ModuleCommand.Scan:
-                    flag = cmdMode;
+                    canSend = cmdMode;
                     sendText = "scan\r";
                     // The echoed command is enough to count as success. The scan results are read
                     // after the extra wait below.
                     responseText = "scan\r";
                     break;
                 case ModuleCommand.Join:
-                    flag = cmdMode;
+                    canSend = cmdMode;
                     sendText = "set wlan join " + val[0] + '\r';
                     responseText = "AOK\r\n";
                     break;
                 default:
                     break;
             }
-            if (flag)
+            if (canSend)
             {
                 client.Write(StrToByteArray(sendText));
                 if (cmd != ModuleCommand.Reboot)
