@@ -89,7 +89,6 @@ namespace RN171
                 }
                 foreach (UnicastIPAddressInformation ip in n.GetIPProperties().UnicastAddresses)
                 {
-                    IPAddress loop = new IPAddress(new byte[] { 127, 0, 0, 1 });
                     if (ip.Address.AddressFamily == AddressFamily.InterNetwork)
                     {
                         MyConfig conf = new MyConfig();
@@ -97,7 +96,7 @@ namespace RN171
                         // The MyConfig holding address and mask is built only to be compared
                         // against loopback and is then discarded.
                         conf.MySubNetMask = ip.IPv4Mask;
-                        if (!conf.MyAddress.Equals(loop)) MyNetworks.Add(n);
+                        if (!conf.MyAddress.Equals(IPAddress.Loopback)) MyNetworks.Add(n);
                     }
                 }
             }
@@ -115,23 +114,21 @@ namespace RN171
 
             // MyAddress and MaskAddress must be set before Scan is called; the constructor does
             // not fill them in.
-            byte[] localMyaddress = this.MyAddress.GetAddressBytes();
-            byte[] localMyMasketAddress = this.MaskAddress.GetAddressBytes();
+            byte[] localMyAddress = this.MyAddress.GetAddressBytes();
+            byte[] localMaskAddress = this.MaskAddress.GetAddressBytes();
 
             for (int i = 0; i < 4; i++)
             {
-                bytesBeginIP[i] = (byte)(localMyaddress[i] & localMyMasketAddress[i]);
+                bytesBeginIP[i] = (byte)(localMyAddress[i] & localMaskAddress[i]);
             }
 
             for (int i = 0; i < 4; i++)
             {
                 // Adding the inverted mask octet gives the last address of the range, e.g. 0 + 255
                 // - 0 = 255 for a /24, so the range ends at 192.168.1.255.
-                bytesEndIP[i] = (byte)(bytesBeginIP[i] + 255 - localMyMasketAddress[i]);
+                bytesEndIP[i] = (byte)(bytesBeginIP[i] + 255 - localMaskAddress[i]);
             }
 
-            IPAddress startIP = new IPAddress(bytesBeginIP);
-            IPAddress endIP = new IPAddress(bytesEndIP);
             int b1;
             int b2;
             int b3;
@@ -158,11 +155,11 @@ namespace RN171
                                 // Only replying hosts get a reverse lookup; the result is stored
                                 // as "hostname - address" in items, and listDevices stays empty.
                                 // A host without a reverse entry is listed under its address.
-                                IPHostEntry enTry;
-                                try { enTry = Dns.GetHostEntry(pingReply.Address); }
-                                catch (SocketException) { enTry = new IPHostEntry { HostName = pingReply.Address.ToString() }; }
+                                IPHostEntry entry;
+                                try { entry = Dns.GetHostEntry(pingReply.Address); }
+                                catch (SocketException) { entry = new IPHostEntry { HostName = pingReply.Address.ToString() }; }
 
-                                 items.Add(string.Format("{0} - {1}",enTry.HostName,pingReply.Address.ToString()));
+                                 items.Add(string.Format("{0} - {1}",entry.HostName,pingReply.Address.ToString()));
                                 
                             }
                             
@@ -192,24 +189,24 @@ namespace RN171
             int src = IpToInt(myAddress);
             //Convert the IP to Integer format
 
-            byte[] list = new byte[6];
+            byte[] macBytes = new byte[6];
 
             //6 byte array to hold the MAC Address
 
-            int length = list.Length;
+            int length = macBytes.Length;
 
 
             // A failed lookup throws with SendARP's error code.
             int result = SendArp(dest, src,
-                      list, ref   length);
+                      macBytes, ref   length);
             //Lets send a ARP request to get the MAC Address
             if (result != 0) throw new System.ComponentModel.Win32Exception(result);
 
-            string macAddre = new PhysicalAddress(list).ToString();
+            string macAddress = new PhysicalAddress(macBytes).ToString();
             //Retrieve the unformatted MAC Address from PhysicalAddress object
-            string macAddreFormatted = Regex.Replace(macAddre, "(..)(..)(..)(..)(..)(..)", "$1:$2:$3:$4:$5:$6");
+            string macAddressFormatted = Regex.Replace(macAddress, "(..)(..)(..)(..)(..)(..)", "$1:$2:$3:$4:$5:$6");
 
-            return macAddreFormatted;
+            return macAddressFormatted;
         }
 
         public static int IpToInt(IPAddress IP)
